@@ -1,0 +1,23 @@
+using UnityEngine;
+using Branono.Views;
+
+namespace Branono.Views
+{
+	/// <summary>
+	/// Native dialogs and spinners. A spinner is hidden by the same id used to show it.
+	/// </summary>
+	public interface INativeUI
+	{
+		IAlertViewDelegate AlertViewDelegate {get; set;}
+		IConfirmViewDelegate ConfirmViewDelegate {get; set;}
+		
+		void ShowAlertView(string title, string message, string buttonLabel);
+		void ShowConfirmView(string title, string message, string confirmButtonLabel, string cancelButtonLabel);
+		void ShowSpinner(string spinnerId);
+		void HideSpinner(string spinnerId);
+		
+		void AlertViewDidDismiss();
+		void ConfirmViewDidConfirm();
+		void ConfirmViewDidCancel();
+	}
+}
