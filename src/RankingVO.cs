@@ -1,0 +1,5 @@
+/// <summary>
+/// One entry of a ranking (IRanking).
+/// </summary>
+public class RankingVO {
+}
