@@ -152,12 +152,12 @@ public class PurplzScript : MonoBehaviour {
 		}
 	}
 	/// <summary>
-	/// Places the player instantly with no tween. This overload only accepts results strictly
-	/// inside -2 and 2, so it never reaches the outer lanes.
+	/// Places the player instantly with no tween. A step that would leave the lanes -2..2 is
+	/// ignored.
 	/// </summary>
 	public void move(int x)
 	{
-		if(tile+x >-2 && tile+x <2)
+		if(tile+x >= -2 && tile+x <= 2)
 			tile += x;
 		transform.localPosition = new Vector3(tile * tileSize, transform.localPosition.y,1);
 	}
