@@ -70,12 +70,18 @@ namespace UnityEngine
 	{
 		public Vector2 size = new Vector2(1, 1);
 
+		/// <summary>The box in world space: size times world scale, so a zero scale has no box.</summary>
+		Vector2 WorldSize
+		{
+			get { Vector3 scale = transform.lossyScale; return new Vector2(Math.Abs(size.x * scale.x), Math.Abs(size.y * scale.y)); }
+		}
+
 		internal bool Overlaps(BoxCollider2D other)
 		{
 			Vector3 a = transform.position, b = other.transform.position;
-			Vector3 sa = transform.lossyScale, sb = other.transform.lossyScale;
-			return Math.Abs(a.x - b.x) < (Math.Abs(size.x * sa.x) + Math.Abs(other.size.x * sb.x)) / 2
-				&& Math.Abs(a.y - b.y) < (Math.Abs(size.y * sa.y) + Math.Abs(other.size.y * sb.y)) / 2;
+			Vector2 sa = WorldSize, sb = other.WorldSize;
+			return sa.x * sa.y > 0 && sb.x * sb.y > 0
+				&& Math.Abs(a.x - b.x) < (sa.x + sb.x) / 2 && Math.Abs(a.y - b.y) < (sa.y + sb.y) / 2;
 		}
 	}
 
