@@ -72,10 +72,6 @@ namespace Play
 					languages.value = words[1];
 					Console.WriteLine("language: " + Localization.language);
 					break;
-				case "state":
-					Console.WriteLine($"hero {purplz.transform.localPosition} tile {purplz.Tile} losing {purplz.isLosing} bg {background.transform.localPosition} cam {engine.camera.transform.localPosition} ts {Time.timeScale} score {engine.Score} rows {background.usedLines.Count}");
-					foreach (var l in background.usedLines) Console.WriteLine($"  {l.name} {l.GetComponent<Line>().family} {l.GetComponent<Line>().type} {l.transform.localPosition} {string.Join("",Array.ConvertAll(l.GetComponent<Line>().availableTiles, b=>b?"1":"0"))} kids {l.GetComponentsInChildren<AnimalScript>().Length}");
-					break;
 				default: Console.WriteLine("unknown command: " + command); break;
 			}
 		}
