@@ -3,7 +3,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -28,12 +27,7 @@ namespace UnityEngine
 		public override bool Equals(object o) { return o is Object other ? this == other : o == null && IsNull(this); }
 		public override int GetHashCode() { return base.GetHashCode(); }
 
-		public static Object Instantiate(Object original)
-		{
-			GameObject go = original as GameObject ?? ((Component)original).gameObject;
-			GameObject copy = SceneRuntime.Clone(go);
-			return original is GameObject ? copy : copy.GetComponent(original.GetType());
-		}
+		public static Object Instantiate(Object original) { return SceneRuntime.Clone((GameObject)original); }
 
 		/// <summary>Takes effect at the end of the frame.</summary>
 		public static void Destroy(Object o) { if (!IsNull(o)) SceneRuntime.pendingDestroy.Add(o); }
@@ -66,7 +60,6 @@ namespace UnityEngine
 		}
 
 		public Transform transform { get { return (Transform)components[0]; } }
-		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return active; } }
 		public bool activeInHierarchy
 		{
