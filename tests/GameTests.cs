@@ -23,6 +23,14 @@ namespace Game.Tests
 			return line.GetComponent<Line>();
 		}
 
+		/// <summary>The hero lost with this sound, and GameView showed the final score.</summary>
+		static void AssertLost(GameScene scene, string printed, string sound, int score)
+		{
+			Assert.True(scene.purplz.isLosing);
+			Assert.Contains("sound: " + sound, printed);
+			Assert.Contains("label finalScore: " + score, printed);
+		}
+
 		[Fact]
 		public void StartBuildsTheRowsAndWaitsFrozenUntilTheFirstPress()
 		{
@@ -156,9 +164,7 @@ namespace Game.Tests
 
 			string printed = Scenes.Printed(() => scene.Run("wait 8"));
 			Assert.Equal(Vector3.zero, log.transform.localScale);
-			Assert.True(scene.purplz.isLosing);
-			Assert.Contains("sound: Sounds/plouf", printed);
-			Assert.Contains("label finalScore: 0", printed);
+			AssertLost(scene, printed, Sounds.PLOUF, 0);
 		}
 
 		[Fact]
@@ -171,9 +177,7 @@ namespace Game.Tests
 			scene.purplz.move(lane);
 			scene.engine.CurrentLine = river;
 			string printed = Scenes.Printed(() => scene.Run("wait 2.5"));
-			Assert.True(scene.purplz.isLosing);
-			Assert.Contains("sound: Sounds/plouf", printed);
-			Assert.Contains("label finalScore: 0", printed);
+			AssertLost(scene, printed, Sounds.PLOUF, 0);
 		}
 
 		[Fact]
@@ -185,9 +189,7 @@ namespace Game.Tests
 				for (int i = 0; i < 3; i++) { scene.Run("up"); scene.Run("wait 0.3"); }
 				scene.Run("wait 3");
 			});
-			Assert.Contains("sound: Sounds/impact", printed);
-			Assert.True(scene.purplz.isLosing);
-			Assert.Contains("label finalScore: 3", printed);
+			AssertLost(scene, printed, Sounds.IMPACT, 3);
 		}
 
 		[Fact]

@@ -174,11 +174,11 @@ namespace UnityEngine
 
 		static void PhysicsStep()
 		{
-			foreach (Rigidbody2D body in objects.Where(g => g.activeInHierarchy).Select(g => g.GetComponent<Rigidbody2D>()).Where(r => r != null).ToList())
+			List<GameObject> active = objects.Where(g => g.activeInHierarchy).ToList();
+			foreach (Rigidbody2D body in active.Select(g => g.GetComponent<Rigidbody2D>()).Where(r => r != null))
 				body.transform.position = body.transform.position + (Vector3)(body.velocity * Step);
 
-			List<BoxCollider2D> boxes = objects.Where(g => g.activeInHierarchy)
-				.SelectMany(g => g.components.OfType<BoxCollider2D>()).Where(c => c.enabled).ToList();
+			List<BoxCollider2D> boxes = active.SelectMany(g => g.components.OfType<BoxCollider2D>()).Where(c => c.enabled).ToList();
 			var now = new HashSet<(Collider2D, Collider2D)>();
 			for (int i = 0; i < boxes.Count; i++)
 				for (int j = i + 1; j < boxes.Count; j++)
@@ -198,8 +198,8 @@ namespace UnityEngine
 		static void Trigger((Collider2D a, Collider2D b) pair, string message)
 		{
 			if (!Live(pair)) return;
-			foreach (MonoBehaviour mb in pair.a.gameObject.components.OfType<MonoBehaviour>().ToList()) Send(mb, message, pair.b);
-			foreach (MonoBehaviour mb in pair.b.gameObject.components.OfType<MonoBehaviour>().ToList()) Send(mb, message, pair.a);
+			pair.a.gameObject.SendMessage(message, pair.b);
+			pair.b.gameObject.SendMessage(message, pair.a);
 		}
 
 		static void FlushDestroyed()
