@@ -145,10 +145,10 @@ public class AudioEngine{
 		musicChannel = new List<AudioClip> ();
 
 		go = new GameObject("Audioengine");
-		GameObject.DontDestroyOnLoad (fx);
-		GameObject.DontDestroyOnLoad(music);
+		if (fx != null) GameObject.DontDestroyOnLoad (fx);
 		GameObject.DontDestroyOnLoad(go);
 		music = go.AddComponent<AudioSource>();
+		GameObject.DontDestroyOnLoad(music);
 		music.playOnAwake = false;
 		fxChannel = new List<AudioSource>();
 		// AudioUpdate drives update() every frame on the persistent object.
@@ -160,7 +160,7 @@ public class AudioEngine{
 		for(int i=fxChannel.Count-1;i >=0;i--) {
 
 			fxChannel[i].Stop();
-			fxChannel[i] = null;
+			GameObject.Destroy(fxChannel[i].gameObject);
 		}
 		fxChannel.Clear ();
 	}

@@ -212,10 +212,10 @@ public class BackgroundScript : MonoBehaviour {
 	}
 
 	bool isMoreTwoWaters(){
-		for(int i=0;i<usedLines.Count;i++){
-			if(usedLines[i].GetComponent<Line>().family == "water") return true;
+		for(int i=usedLines.Count-2;i<usedLines.Count;i++){
+			if(usedLines[i].GetComponent<Line>().family != "water") return false;
 		}
-		return false;
+		return true;
 	}
 
 	void disposeLine(GameObject line){

@@ -47,11 +47,11 @@ public class Earthline : Line {
 
                 if (animals.Count > 1)
                 {
-                    // Keep at least minSpacing behind the last animal; without this a recycled
+                    // Keep at least minSpacing tiles behind the last animal; without this a recycled
                     // animal could overlap the one already queued.
-                    if ((newX) < animals[animals.Count - 1].transform.localPosition.x + minSpacing)
+                    if ((newX) < animals[animals.Count - 1].transform.localPosition.x + minSpacing * tileSize)
                     {
-                        newX = animals[animals.Count - 1].transform.localPosition.x + UnityEngine.Random.Range(minSpacing, maxSpacing);
+                        newX = animals[animals.Count - 1].transform.localPosition.x + UnityEngine.Random.Range(minSpacing, maxSpacing) * tileSize;
                     }
                 }
 

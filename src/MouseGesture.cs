@@ -241,7 +241,7 @@ public class MouseGesture : MonoBehaviour {
 		if ( _currentGestureInfo != null ) {
 			_Dispatch( new GestureEvent( GestureEvent.GESTURE_MATCH, _currentGestureInfo.Datas, currentCost ) );
 		}
-		else if ( cost == 100000 && _gestureMoves.Count == 1 ) {
+		else if ( cost == 100000 && _moves.Count == 0 ) {
 			// tap
 			_Dispatch( new GestureEvent( GestureEvent.GESTURE_TAP ) );
 		}
@@ -296,7 +296,7 @@ public class MouseGesture : MonoBehaviour {
 
 			// en utilisant une sÃ©rie de boucles nous allons remplir chaque case de la table
 			for ( ; i <= a.Count; i++ ) {
-				for ( j = 1; j < b.Count; j++ ) {
+				for ( j = 1; j <= b.Count; j++ ) {
 					m[ i ][ j ] = _DifAngle( a[ i - 1 ], b[ j - 1 ] );
 				}
 			}
@@ -317,7 +317,7 @@ public class MouseGesture : MonoBehaviour {
 			//avec une série de boucle on fait le traitement pour remplir l'ensemble de la table avec le resultat du carment
 			int C = 0;
 			for ( i = 1; i <= a.Count; i++ ) {
-				for ( j = 1; j < b.Count; j++ ) {
+				for ( j = 1; j <= b.Count; j++ ) {
 					C = m[ i ][ j ];
 					int insertion = d[ i - 1 ][ j ] + C;
 					int suppression = d[ i ][ j - 1 ] + C;

@@ -27,9 +27,9 @@ public class WaterLine : Line {
 				float t=tileSize*4;
 				if(animals.Count >1){
 					// Respawns at 4 tiles right, or further when that would sit closer than
-					// minSpacing to the last animal.
-					if(t<animals[animals.Count-1].transform.localPosition.x+minSpacing){
-						t=animals[animals.Count-1].transform.localPosition.x+Random.Range(minSpacing,maxSpacing);
+					// minSpacing tiles to the last animal.
+					if(t<animals[animals.Count-1].transform.localPosition.x+minSpacing*tileSize){
+						t=animals[animals.Count-1].transform.localPosition.x+Random.Range(minSpacing,maxSpacing)*tileSize;
 					}
 				}
 					

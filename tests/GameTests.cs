@@ -130,7 +130,7 @@ namespace Game.Tests
 			MethodInfo createLine = typeof(BackgroundScript).GetMethod("createLine", BindingFlags.Instance | BindingFlags.NonPublic, System.Type.EmptyTypes);
 			MethodInfo disposeLine = typeof(BackgroundScript).GetMethod("disposeLine", BindingFlags.Instance | BindingFlags.NonPublic);
 			var lines = scene.background.usedLines;
-			int waters = 0;
+			int riversOfTwo = 0;
 			for (int i = 0; i < 300; i++)
 			{
 				disposeLine.Invoke(scene.background, new object[] { lines[0] });
@@ -138,10 +138,11 @@ namespace Game.Tests
 				Line last = lines[lines.Count - 1].GetComponent<Line>(), previous = lines[lines.Count - 2].GetComponent<Line>();
 				Assert.False(last.family == Line.FAMILY_SAFE && previous.family == Line.FAMILY_SAFE);
 				Assert.NotEqual(previous.type, last.type);
-				Assert.True(lines.Count(l => l.GetComponent<Line>().family == Line.FAMILY_WATER) <= 1);
-				if (last.family == Line.FAMILY_WATER) waters++;
+				bool twoWaters = last.family == Line.FAMILY_WATER && previous.family == Line.FAMILY_WATER;
+				Assert.False(twoWaters && lines[lines.Count - 3].GetComponent<Line>().family == Line.FAMILY_WATER);
+				if (twoWaters) riversOfTwo++;
 			}
-			Assert.True(waters > 0);
+			Assert.True(riversOfTwo > 0);
 			Assert.Equal(10, lines.Count);
 		}
 

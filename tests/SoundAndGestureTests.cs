@@ -89,13 +89,16 @@ namespace Game.Tests
 			// Of the gestures under the fiability the cheapest wins, and a tie keeps the first added.
 			gesture.AddGesture("R", "0");
 			GestureEvent match = Drag(gesture, 4, 30, 30).Last();
-			Assert.Equal(new[] { GestureEvent.GESTURE_MATCH, "U", "3" }, new[] { match.Type, match.Datas, match.Fiability.ToString() });
-			// A single move is too short to match a direction: it counts as a tap.
-			Assert.Equal(GestureEvent.GESTURE_TAP, Drag(gesture, 1, 40, 0).Last().Type);
+			Assert.Equal(new[] { GestureEvent.GESTURE_MATCH, "U", "4" }, new[] { match.Type, match.Datas, match.Fiability.ToString() });
+			// A single move matches its direction, and a press without a move is a tap.
+			Assert.Equal("R", Drag(gesture, 1, 40, 0).Last().Datas);
+			Assert.Equal(GestureEvent.GESTURE_TAP, Drag(gesture, 0, 0, 0).Last().Type);
 
 			gesture.AddGesture("TAP", ".");
 			Assert.Equal(new[] { GestureEvent.START_CAPTURE, GestureEvent.STOP_CAPTURE, GestureEvent.GESTURE_MATCH },
 				Drag(gesture, 0, 0, 0).Select(e => e.Type));
+			// A drag that matches nothing is no tap, though the tap pattern was added last.
+			Assert.Equal(GestureEvent.GESTURE_NO_MATCH, Drag(gesture, 12, -30, -30).Last().Type);
 		}
 	}
 }

@@ -24,7 +24,7 @@ namespace Branono
 			/// Base URL parts; the request URL is assembled from the protocol, an arch subdomain
 			/// and the host.
 			/// </summary>
-			public const string RequestProtocol = "http://";
+			public const string RequestProtocol = "https://";
 			public const string RequestHost = "cloudservice.example";
 
 			public const string RequestStorageFileName = "cloudcalls";

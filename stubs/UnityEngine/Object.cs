@@ -32,10 +32,12 @@ namespace UnityEngine
 		/// <summary>Takes effect at the end of the frame.</summary>
 		public static void Destroy(Object o) { if (!IsNull(o)) SceneRuntime.pendingDestroy.Add(o); }
 
+		/// <summary>As in Unity, a null target throws.</summary>
 		public static void DontDestroyOnLoad(Object o)
 		{
+			if (IsNull(o)) throw new ArgumentNullException("target");
 			if (o is Component c) o = c.gameObject;
-			if (!IsNull(o)) o.keepOnLoad = true;
+			o.keepOnLoad = true;
 		}
 
 		public static Object FindObjectOfType(Type type)
